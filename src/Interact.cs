@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Interact : MonoBehaviour
+{
+    public string[] requiredItems;
+    private bool canInteract;
+    /// <summary>
+    /// Counts every inventory entry matching a required item, case-insensitively; duplicates count
+    /// again, so two of one item can stand in for a missing one.
+    /// </summary>
+    public bool interact(List<string> inventory)
+    {
+        Debug.Log("entered ");
+        int neededItemsAmount = 0;
+        // With an empty inventory, the result depends only on whether anything is required.
+        if(inventory.Count < 1){
+            Debug.Log("is empty");
+            if(requiredItems.Length != 0){
+                return false;
+            }
+            return true;
+
+        }
+
+        foreach(string req in requiredItems){
+            Debug.Log("req: "+req);
+
+            foreach(string i in inventory){
+                Debug.Log("item: "+i);
+                if(i.ToLower() == req.ToLower()){
+                    neededItemsAmount++;
+                }
+            }
+        }
+        Debug.Log("need "+ requiredItems.Length + " have "+neededItemsAmount );
+        if(neededItemsAmount == requiredItems.Length){
+            return true;
+        }else{
+            return false;
+        }
+    }
+}
