@@ -402,7 +402,7 @@ public class PlayerController : MonoBehaviour
             interactionItem.gameObject.GetComponent<Dialogue>().sentences = newSentences;
             StartDialog(); 
         }
-        if(interactionItem.name == "Vegetation"){
+        if(interactionItem.name == "vegetation"){
            interactionItem.gameObject.GetComponent<Dialogue>().name = "vegetation";
             string[] newSentences = { "- You cut the Alien Plants with your Machete -", "- A small green ruby falls to the ground making a 'clink' sound. -", "That brings good old memories...", "The path is now open" };
             interactionItem.gameObject.GetComponent<Dialogue>().sentences = newSentences;
