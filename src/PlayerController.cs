@@ -539,7 +539,7 @@ public class PlayerController : MonoBehaviour
     {
         // Scaling changes only when the rounded y position has moved since the last change, so
         // standing against a wall does not keep resizing. Step 0.005 from 0.7 up to 1 is 60 steps.
-        if (scale.y < 1 && playerPosition != System.Math.Round(player.transform.position.y, 2))
+        if (System.Math.Round(scale.y, 3) < 1 && playerPosition != System.Math.Round(player.transform.position.y, 2))
         {
             playerPosition = System.Math.Round(player.transform.position.y, 2);
             scale = scale + new Vector3(0.005f, 0.005f, 0.005f); 
@@ -548,7 +548,7 @@ public class PlayerController : MonoBehaviour
     }
     Vector3 DownScale(Vector3 scale)
     {
-        if (scale.y > 0.7f && playerPosition != System.Math.Round(player.transform.position.y, 2))
+        if (System.Math.Round(scale.y, 3) > 0.7 && playerPosition != System.Math.Round(player.transform.position.y, 2))
         {
             playerPosition = System.Math.Round(player.transform.position.y, 2);
             scale = scale - new Vector3(0.005f, 0.005f, 0.005f);
