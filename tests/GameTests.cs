@@ -83,10 +83,10 @@ public class GameTests
     [Fact]
     public void Walking_AxesSetVelocityAndFacing_UpShrinksDownGrowsWithinBounds_MenuStopsIt()
     {
-        Run("place Desert crate info 0 0", "press Play", "move 1 1 2");
+        Run("place Desert crate info 0 0", "press Play", "move 1 0.5 2");
         var body = game.player.GetComponent<Rigidbody2D>();
         var sprite = game.player.GetComponentInChildren<Animator>().transform;
-        Assert.Equal((3f, 1.5f), (body.velocity.x, body.velocity.y));
+        Assert.Equal((3f, 0.75f), (body.velocity.x, body.velocity.y));
         Assert.Equal(-1f, sprite.localScale.x);
         Assert.Equal(0.995f, game.player.transform.localScale.y, 4);
         Run("move -1 0");
