@@ -6,8 +6,8 @@ public class Interact : MonoBehaviour
     public string[] requiredItems;
     private bool canInteract;
     /// <summary>
-    /// Counts every inventory entry matching a required item, case-insensitively; duplicates count
-    /// again, so two of one item can stand in for a missing one.
+    /// Counts the required items found in the inventory, case-insensitively; each counts once,
+    /// however many copies are held.
     /// </summary>
     public bool interact(List<string> inventory)
     {
@@ -30,6 +30,7 @@ public class Interact : MonoBehaviour
                 Debug.Log("item: "+i);
                 if(i.ToLower() == req.ToLower()){
                     neededItemsAmount++;
+                    break;
                 }
             }
         }

@@ -84,7 +84,7 @@ public class PlayerController : MonoBehaviour
 
         // Index 0 of GetComponentsInChildren is the grave itself, so index 1 is its first child,
         // including inactive ones.
-        if (FoundDeadCrew)
+        if (FoundDeadCrew && grave)
         {
             grave.GetComponentsInChildren<Transform>(true)[1].gameObject.SetActive(true); ;
         }
@@ -159,6 +159,7 @@ public class PlayerController : MonoBehaviour
         {
             closeMenu();
             interactioinAlert.SetActive(false);
+            canOpenMenu = false;
         }
     }
 
@@ -245,6 +246,7 @@ public class PlayerController : MonoBehaviour
         {
             closeMenu();
             interactioinAlert.SetActive(false);
+            canOpenMenu = false;
         }
     }
 
@@ -533,6 +535,7 @@ public class PlayerController : MonoBehaviour
         SavePlayer();
         closeMenu();
         interactioinAlert.SetActive(false);
+        canOpenMenu = false;
     }
 
     Vector3 UpScale(Vector3 scale)

@@ -19,9 +19,10 @@ public class SceneChanger : MonoBehaviour
             }else{
                 foreach(string req in requiredItems){
                 foreach(string i in collision.gameObject.GetComponent<PlayerController>().inventory){
-                    // Exact, case-sensitive match, unlike Interact; duplicate entries each count.
+                    // Exact, case-sensitive match, unlike Interact; each required item counts once.
                     if(i == req){
                         neededItemsAmount++;
+                        break;
                     }
                 }
                 }

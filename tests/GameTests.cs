@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -45,15 +46,16 @@ public class GameTests
     }
 
     [Fact]
-    public void RequirementCheck_IgnoresCase_CountsDuplicates_EmptyInventoryPassesOnlyWithNoNeeds()
+    public void RequirementCheck_IgnoresCase_CountsEachItemOnce_EmptyInventoryPassesOnlyWithNoNeeds()
     {
-        Run("place Desert crate interactive 0 0", "place Desert safe interactive 0 0 needs=Keys",
+        Run("place Desert crate interactive 0 0", "place Desert safe interactive 0 0 needs=Keys", "place Desert bag interactive 0 0 needs=ROPE",
             "place Desert box interactive 0 0 needs=ROPE,Keys", "place Desert rope item 0 0", "place Desert rope item 1 0", "press Play");
         Assert.True(InteractShown("crate"));
         Assert.False(InteractShown("safe"));
         Use("rope");
         Use("rope");
-        Assert.True(InteractShown("box"));
+        Assert.True(InteractShown("bag"));
+        Assert.False(InteractShown("box"));
     }
 
     [Fact]
@@ -104,7 +106,10 @@ public class GameTests
     [Fact]
     public void Contact_ShowsAlert_EOpensMenu_EscapeCloses_LeaveHides_EnemyRemovesPlayerOnlyByCollision()
     {
-        Run("place Desert sign info 0 0", "place Desert enemy enemy 0 0 needs=Beans", "press Play", "touch sign");
+        Run("place Desert sign info 0 0", "place Desert enemy enemy 0 0 needs=Beans", "place Desert rope item 0 0", "press Play");
+        Run("touch rope", "key E", "press Interact", "key E");
+        Assert.False(Shown("InteractionMenu"));
+        Run("leave rope", "touch sign");
         Assert.True(Shown("Alert"));
         Run("key E");
         Assert.True(Shown("InteractionMenu"));
@@ -116,6 +121,8 @@ public class GameTests
         Assert.True(Shown("Alert"));
         Run("leave sign");
         Assert.False(Shown("Alert"));
+        Run("key E");
+        Assert.False(Shown("InteractionMenu"));
         Assert.False(InteractShown("enemy"));
         Assert.True(game.player);
         Run("bump enemy");
@@ -177,13 +184,17 @@ public class GameTests
     }
 
     [Fact]
-    public void Exit_WithTheRequiredItemsInExactCase_SavesAndGoesToItsScene_ElseStays()
+    public void Exit_WithTheRequiredItemsInExactCase_EachCountedOnce_SavesAndGoesToItsScene_ElseStays()
     {
-        Run("place Desert rope item 0 0", "place Desert Rope item 0 0", "place Desert gate exit 0 0 to=Cave needs=Rope", "press Play");
+        Run("place Desert rope item 0 0", "place Desert Rope item 0 0", "place Desert Rope item 0 0", "place Desert gate exit 0 0 to=Cave needs=Rope",
+            "place Desert hatch exit 0 0 to=Cave needs=Rope,Keys", "press Play");
         Use("rope");
         Run("bump gate", "leave gate");
         Assert.Equal("Desert", Scene);
         Use("Rope");
+        Use("Rope");
+        Run("bump hatch", "leave hatch");
+        Assert.Equal("Desert", Scene);
         Run("bump gate");
         Assert.Equal("Cave", Scene);
         Assert.Contains("\"lastScene\":\"Desert\"", File.ReadAllText(SavePath));
@@ -221,11 +232,16 @@ public class GameTests
     {
         Run("place Desert fire interactive 0 0", "place Desert bed interactive 0 0", "place Desert CaveEntrance interactive 0 0",
             "place Desert deadBody interactive 0 0", "place Desert grave grave 0 0", "place Cave grave grave 0 0",
-            "place Desert gate exit 0 0 to=Cave", "press Play");
+            "place Desert gate exit 0 0 to=Cave", "place Cave gate exit 0 0 to=CallHome", "press Play");
         foreach (var name in new[] { "fire", "bed", "CaveEntrance", "deadBody" }) Use(name);
         foreach (var name in new[] { "fireInside", "bedInside", "CaveEntranceInside", "graveInside" }) Assert.True(Shown(name));
         Run("bump gate", "wait 1");
         Assert.Equal("Cave", Scene);
         Assert.True(Shown("graveInside"));
+        var log = new StringWriter();
+        Console.SetOut(log);
+        Run("bump gate", "wait 1");
+        Assert.Equal("CallHome", Scene);
+        Assert.DoesNotContain("Exception", log.ToString());
     }
 }
