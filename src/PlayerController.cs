@@ -86,7 +86,7 @@ public class PlayerController : MonoBehaviour
         // including inactive ones.
         if (FoundDeadCrew && grave)
         {
-            grave.GetComponentsInChildren<Transform>(true)[1].gameObject.SetActive(true); ;
+            grave.GetComponentsInChildren<Transform>(true)[1].gameObject.SetActive(true);
         }
     }
 
