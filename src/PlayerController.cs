@@ -320,8 +320,7 @@ public class PlayerController : MonoBehaviour
     }
     public void closeMenu()
     {
-        // Ends true either way; the prompt is re-shown while still in contact.
-        canOpenMenu = false;
+        // The prompt is re-shown while still in contact.
         canOpenMenu = true;
         interactioinAlert.SetActive(true);
         interactioinMenu.SetActive(false);
