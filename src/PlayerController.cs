@@ -342,7 +342,7 @@ public class PlayerController : MonoBehaviour
         interactioinAlert.SetActive(false);
         // The interact button is shown only when the last contact passed its requirement check.
         interactBtn.gameObject.SetActive(canInteract);
-        player.velocity = new Vector2(0 * speed, 0 * speed);
+        player.velocity = Vector2.zero;
     }
 
     /// <summary>
