@@ -483,7 +483,7 @@ public class PlayerController : MonoBehaviour
             // Stores the object's name; loading destroys scene objects found by this exact name,
             // so names must stay unique across scenes.
             inventory.Add(interactionItem.name);
-            Debug.Log("item = " + string.Join(",", new List<string>(inventory).ConvertAll(i => i.ToString()).ToArray()));
+            Debug.Log("item = " + string.Join(",", inventory));
             Destroy(interactionItem);
             SavePlayer();
         }
